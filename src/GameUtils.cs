@@ -29,6 +29,7 @@ public class GameUtils : MonoBehaviour {
         playCount = PlayerPrefs.GetInt("playcount", 0);
         if (!PlayerPrefs.HasKey("playcount"))
         {
+            playCount = 1;
             PlayerPrefs.SetInt("playcount", 1);
         }
         else 
@@ -227,9 +228,9 @@ public class GameUtils : MonoBehaviour {
 	// returns true/false
 	public static bool isBetween(float input,List<float> intervals)
 	{
-		for(int i = 0; i < intervals.Count; i++)
+		for(int i = 0; i < intervals.Count - 1; i++)
         {
-            if (input > intervals[i] && input < intervals[i])
+            if (input > intervals[i] && input < intervals[i + 1])
             {
                 return true;
             }

@@ -122,6 +122,7 @@ public class HUDContoller : MonoBehaviour {
 		if(PlayerPrefs.GetInt("splash", 1) == 1){
 			_renderer = startFadeoutImage.GetComponent<SpriteRenderer>();
 			_renderer.material.DOFade(0, fadeTime);
+			StartCoroutine(delayRemoveTexture());
 			PlayerPrefs.SetInt("splash", 0);
 		} else {
 			startFadeoutImage.SetActive(false);
@@ -279,7 +280,7 @@ public class HUDContoller : MonoBehaviour {
 		CollisionController._score = 0;
 		CollisionController._terminate = false;
 
-		if(AudioController.getMuteStat() != 1){
+		if(AudioController.getMuteStat() != 0){
 			AudioController.playButtonSE();
 		}
 	}

@@ -85,8 +85,8 @@ public class MapController : MonoBehaviour {
 				Destroy(mapToDelete);
 				addedMaps.RemoveAt(0);
 				rm_flg = false;
-				// Pools by score: up to 15 easy, 16 to 30 normal, 31 to 40 hard, above 40 hard
-				// plus the mixed-in normal stages.
+				// Pools by score: up to 15 easy, 16 to 30 normal, 31 to 40 hard, 41 to 50 hard
+				// plus the mixed-in normal stages, above 50 any section.
 				if(score <= 15){
 					mapRand = UnityEngine.Random.Range(0, easyMaps.Count);
 					addMap(easyMaps[mapRand], newPositoin);
@@ -97,7 +97,7 @@ public class MapController : MonoBehaviour {
 				} else if(score > 30 && score <= 40){
 					mapRand = UnityEngine.Random.Range(0, hardMaps.Count);
 					addMap(hardMaps[mapRand], newPositoin);
-				} else if(score > 40){
+				} else if(score > 40 && score <= 50){
 					if(!isHardMapsMixed){
 						mixStages();
 						isHardMapsMixed = true;

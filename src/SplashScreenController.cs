@@ -19,6 +19,7 @@ public class SplashScreenController : MonoBehaviour {
 	}
 
 	IEnumerator loadLevel() {
+		setSplashFlag();
 		AsyncOperation  async = Application.LoadLevelAsync ("GameScene");
 		yield return async;
 		Application.LoadLevel("GameScene");

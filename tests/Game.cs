@@ -20,10 +20,12 @@ static class Game
 		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
 
 	/// <summary>Clears PlayerPrefs and the scripts' statics, then loads the scene and runs its first frame.</summary>
-	public static void Launch(string scene = "GameScene", bool keepPrefs = false)
+	public static void Launch(string scene = "GameScene", bool keepPrefs = false, SystemLanguage language = SystemLanguage.English, params (string key, int value)[] prefs)
 	{
 		Host.Reset(Data);
+		Host.language = language;
 		if (!keepPrefs) PlayerPrefs.DeleteAll();
+		foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
 		foreach (var (field, value) in statics)
 			field.SetValue(null, value is System.Collections.IEnumerable && !(value is string || value is Array) ? Activator.CreateInstance(value.GetType()) : value);
 		Scenes.Register();
@@ -45,6 +47,27 @@ static class Game
 	public static GameObject Find(string name) => Host.objects.First(o => o.name == name);
 	public static Vector3 Orb => Find("Ball").transform.position;
 
-	/// <summary>Holds the orb at height y for one frame.</summary>
-	public static void Place(float y) => Find("Ball").transform.position = new Vector3(0f, y);
+	/// <summary>Takes gravity off the orb, so that it stays where it is while the cave scrolls.</summary>
+	public static void Float()
+	{
+		var body = Find("Ball").GetComponent<Rigidbody2D>();
+		body.gravityScale = 0f;
+		body.velocity = Vector2.zero;
+	}
+
+	/// <summary>Puts the orb into the top wall and runs the frame in which it hits.</summary>
+	public static void Crash()
+	{
+		Find("Ball").transform.position = new Vector3(0f, 4.5f);
+		Host.Step();
+	}
+
+	/// <summary>Puts a copy of a light orb prefab just ahead of the orb, as RandomLightController does, and runs the frame of the hit.</summary>
+	public static void Collect(int light = 0)
+	{
+		UnityEngine.Object.Instantiate(Get<RandomLightController>().lightObjects[light], Orb + new Vector3(0.3f, 0f), Quaternion.identity);
+		Host.Step();
+	}
+
+	public static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
 }
