@@ -44,7 +44,8 @@ public static class Program
 						break;
 					case "touch": Host.Touch(); Host.Step(); break;
 					case "click":
-						if (!Scenes.Click(words[1])) Console.WriteLine("no live button " + words[1]);
+						if (Scenes.Click(words[1])) Host.Step();
+						else Console.WriteLine("no live button " + words[1]);
 						break;
 					default: Console.WriteLine(Usage); break;
 				}

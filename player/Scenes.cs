@@ -82,6 +82,7 @@ public static class Scenes
 		var hud = Make("HUD", null);
 		Sprite("startFadeoutImage", hud, 6f, 10f);
 		Widget("lineButton", Widget("socialMenu", hud));
+		Widget("musicButton", Widget("settingsScreen", hud));
 		foreach (string panel in new[] { "pauseTimerObj", "pauseImage", "newBestScoreText", "gameoverText", "res_new_b_score" })
 			Widget(panel, hud).SetActive(false);
 		Fill(hud.AddComponent<HUDContoller>(), hud);

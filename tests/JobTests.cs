@@ -375,7 +375,7 @@ public class JobTests
 		var ball = Game.Find("Ball");
 		var test = new GameObject("Test").AddComponent<TestScript>();
 		test.ballObject = ball;
-		test.wallObject = ball;
+		test.wallObject = Game.Find("Scale");
 		var area = new GameObject("Area").AddComponent<PolygonCollider2D>();
 		area.transform.position = new Vector3(1f, 1f);
 		area.points = new[] { new Vector2(0f, 0f), new Vector2(4f, 0f), new Vector2(0f, 4f) };
