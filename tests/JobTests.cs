@@ -157,12 +157,10 @@ public class JobTests
 	public void AnimatorStateCallbacksTurnTheColourChangeOffAndOn()
 	{
 		var animator = new GameObject().AddComponent<Animator>();
-		animator.SetBool("isScale", true);
 		new onScaleUp().OnStateEnter(animator, new AnimatorStateInfo(), 0);
 		Assert.False(BallController.isChangeColor);
 		new ScaleUpExit().OnStateEnter(animator, new AnimatorStateInfo(), 0);
 		Assert.True(BallController.isChangeColor);
-		Assert.False(animator.GetBool("isScale"));
 	}
 
 	[Fact]

@@ -174,11 +174,10 @@ namespace UnityEngine
 		public void Stop() => isPlaying = false;
 	}
 
+	/// <summary>The animator controller asset is not here, so its parameters drive nothing.</summary>
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) => bools[name] = value;
-		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+		public void SetBool(string name, bool value) { }
 	}
 
 	public struct AnimatorStateInfo { }

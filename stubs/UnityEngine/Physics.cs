@@ -69,13 +69,9 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 	}
 
-	public static class Physics2D
-	{
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
-	}
-
 	static class Physics
 	{
+		static readonly Vector2 gravity = new Vector2(0f, -9.81f);
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
 		internal static void Step()
@@ -84,7 +80,7 @@ namespace UnityEngine
 			float dt = Time.deltaTime;
 			foreach (var rb in live.OfType<Rigidbody2D>())
 			{
-				rb.velocity = rb.isKinematic ? Vector2.zero : rb.velocity + (Physics2D.gravity * rb.gravityScale + rb.force * (1f / rb.mass)) * dt;
+				rb.velocity = rb.isKinematic ? Vector2.zero : rb.velocity + (gravity * rb.gravityScale + rb.force * (1f / rb.mass)) * dt;
 				Vector3 p = rb.transform.position;
 				if (rb.target is Vector2 to) rb.transform.position = new Vector3(to.x, to.y, p.z);
 				else rb.transform.position = p + (Vector3)(rb.velocity * dt);
