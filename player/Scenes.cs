@@ -26,7 +26,7 @@ public static class Scenes
 	{
 		Host.Register("SplashScene", () =>
 		{
-			var splash = Sprite("splashSprite", null, 6, 10);
+			var splash = Show(Sprite("splashSprite", null, 6, 10));
 			Make("Splash", null).AddComponent<SplashScreenController>().splashSprite = splash;
 		});
 		Host.Register("GameScene", BuildGame);
@@ -61,26 +61,24 @@ public static class Scenes
 		Make("RankingController", null).AddComponent<RankingManager>();
 
 		var orb = Sprite("Ball", null, 0.5f, 0.5f);
-		shown.Remove(orb);
 		var body = orb.AddComponent<Rigidbody2D>();
 		body.mass = 1.5f;
 		body.gravityScale = 0.4f;
 		Box(orb, 0.5f, 0.5f, false);
 		var collision = orb.AddComponent<CollisionController>();
-		collision.scaleObject = Sprite("Scale", orb, 0.5f, 0.5f);
+		collision.scaleObject = Show(Sprite("Scale", orb, 0.5f, 0.5f));
 		collision.ballObj = orb;
 		collision.deathAnimator = Host.Prefab(Sprite("DeathEffect", null, 1f, 1f));
-		shown.Remove(collision.deathAnimator);
 		var distance = orb.AddComponent<DistanceCounter>();
 
 		ball.ballObject = orb;
 		ball.scaleObject = collision.scaleObject;
-		ball.intensObject = Sprite("Glow", null, 2f, 2f);
+		ball.intensObject = Show(Sprite("Glow", null, 2f, 2f));
 		ball.lightSprites = Enumerable.Range(0, 6).Select(i => Blank("light" + i, 0.5f, 0.5f)).ToList();
 		ball.lightScaleSprites = Enumerable.Range(0, 6).Select(i => Blank("lightScale" + i, 0.5f, 0.5f)).ToList();
 
 		var hud = Make("HUD", null);
-		Sprite("startFadeoutImage", hud, 6f, 10f);
+		Show(Sprite("startFadeoutImage", hud, 6f, 10f));
 		Widget("lineButton", Widget("socialMenu", hud));
 		Widget("musicButton", Widget("settingsScreen", hud));
 		foreach (string panel in new[] { "pauseTimerObj", "pauseImage", "newBestScoreText", "gameoverText", "res_new_b_score" })
@@ -97,7 +95,6 @@ public static class Scenes
 			.Select(name => Section("stage_" + name, map.caveSprite)).ToList();
 
 		var bar = Sprite("Bar", null, 0.5f, 20f);
-		shown.Remove(bar);
 		bar.transform.position = new Vector3(8f, 0f);
 		Box(bar, 0.5f, 20f, true);
 		bar.AddComponent<Rigidbody2D>().isKinematic = true;
@@ -108,7 +105,6 @@ public static class Scenes
 		lights.lightObjects = new[] { "blue", "pink", "yellow", "red", "orange", "green" }.Select(color =>
 		{
 			var light = Sprite("light_" + color, null, 0.5f, 0.5f);
-			shown.Remove(light);
 			light.tag = "enemy_" + color;
 			light.AddComponent<Rigidbody2D>().isKinematic = true;
 			Box(light, 0.5f, 0.5f, true);
@@ -163,6 +159,11 @@ public static class Scenes
 	{
 		var g = Make(name, parent);
 		g.AddComponent<SpriteRenderer>().sprite = Blank(name, width, height);
+		return g;
+	}
+
+	static GameObject Show(GameObject g)
+	{
 		shown.Add(g);
 		return g;
 	}
@@ -196,7 +197,7 @@ public static class Scenes
 	static GameObject Widget(string name, GameObject parent)
 	{
 		var g = shown.FirstOrDefault(o => o != null && o.name == name);
-		if (g == null) shown.Add(g = Make(name, parent));
+		if (g == null) g = Show(Make(name, parent));
 		return g;
 	}
 

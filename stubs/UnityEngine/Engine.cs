@@ -77,8 +77,9 @@ namespace UnityEngine
 
 		public static void Save()
 		{
+			var lines = Prefs.Select(p => p.Key + "=" + p.Value).ToList();
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
-			File.WriteAllLines(file, Prefs.Select(p => p.Key + "=" + p.Value));
+			File.WriteAllLines(file, lines);
 		}
 	}
 
