@@ -74,8 +74,10 @@ public static class Scenes
 		ball.ballObject = orb;
 		ball.scaleObject = collision.scaleObject;
 		ball.intensObject = Show(Sprite("Glow", null, 2f, 2f));
-		ball.lightSprites = Enumerable.Range(0, 6).Select(i => Blank("light" + i, 0.5f, 0.5f)).ToList();
-		ball.lightScaleSprites = Enumerable.Range(0, 6).Select(i => Blank("lightScale" + i, 0.5f, 0.5f)).ToList();
+		// Named after their colours, in changeLightColor's order.
+		var colors = new[] { "blue", "pink", "yellow", "red", "orange", "green" };
+		ball.lightSprites = colors.Select(color => Blank("light_" + color, 0.5f, 0.5f)).ToList();
+		ball.lightScaleSprites = colors.Select(color => Blank("lightScale_" + color, 0.5f, 0.5f)).ToList();
 
 		var hud = Make("HUD", null);
 		Show(Sprite("startFadeoutImage", hud, 6f, 10f));
@@ -102,7 +104,7 @@ public static class Scenes
 
 		var lights = Make("Lights", null).AddComponent<RandomLightController>();
 		lights.barObject = bar;
-		lights.lightObjects = new[] { "blue", "pink", "yellow", "red", "orange", "green" }.Select(color =>
+		lights.lightObjects = colors.Select(color =>
 		{
 			var light = Sprite("light_" + color, null, 0.5f, 0.5f);
 			light.tag = "enemy_" + color;
@@ -212,13 +214,20 @@ public static class Scenes
 		return true;
 	}
 
-	/// <summary>The screen: scene, orb, shown panels, buttons and sprites (with the alpha of those that fade), texts and music.</summary>
+	/// <summary>The screen: scene, orb (sprite and aura), cave section, shown panels, buttons and sprites (with the alpha of those that fade), light orbs, texts, music and sounds.</summary>
 	public static string Describe()
 	{
 		shown.RemoveAll(g => g == null);
 		var s = new StringBuilder("scene: " + Application.loadedLevelName);
 		var orb = GameObject.Find("Ball");
-		if (orb != null) s.Append("  orb: " + (Vector2)orb.transform.position);
+		if (orb != null)
+		{
+			s.Append("  orb: " + (Vector2)orb.transform.position + " sprite " + orb.GetComponent<SpriteRenderer>().sprite.name);
+			s.Append($" aura {orb.GetComponent<CollisionController>().scaleObject.transform.localScale.x:0.00}");
+			var section = Host.objects.FirstOrDefault(o => o.tag == "stage" && System.Math.Abs(o.transform.position.x - orb.transform.position.x) <= 34f);
+			var walls = section?.transform.Cast<Transform>().Where(t => t.tag == "wall").Select(t => t.GetComponent<Collider2D>().bounds).ToList();
+			if (walls != null) s.Append($"\ncave: {section.name} open from {walls.Min(b => b.max.y):0.00} to {walls.Max(b => b.min.y):0.00}");
+		}
 		s.Append("\nshown:");
 		foreach (var g in shown.Where(g => g.activeInHierarchy).Concat(Host.objects.Where(o => o.name == "DeathEffect(Clone)")))
 		{
@@ -227,14 +236,21 @@ public static class Scenes
 			if (alpha < 1f || g.GetComponent<SpriteRenderer>() != null) s.Append($"(alpha {alpha:0.00})");
 			if (g.GetComponent<Image>()?.sprite is UnityEngine.Sprite sprite) s.Append("[" + sprite.name + "]");
 		}
-		s.Append("\nlight orbs at:");
-		foreach (var light in Host.objects.Where(o => o.tag.StartsWith("enemy"))) s.Append(" " + (Vector2)light.transform.position);
+		s.Append("\nlight orbs:");
+		foreach (var light in Host.objects.Where(o => o.tag.StartsWith("enemy"))) s.Append(" " + light.tag.Replace("enemy_", "") + " " + (Vector2)light.transform.position);
 		s.Append("\ntexts:");
 		foreach (var t in shown.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Text>()).Where(t => t != null && t.text != ""))
 			s.Append(" " + t.gameObject.name + "=\"" + t.text + "\"");
-		s.Append("\nmusic:");
+		// Looping music plays on; a one-shot clip has ended by the next screen.
+		var music = new StringBuilder("\nmusic:");
+		var sounds = new StringBuilder("\nsounds:");
 		foreach (var f in typeof(AudioController).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(AudioSource)))
-			if (f.GetValue(null) is AudioSource a && a != null && a.loop && a.isPlaying) s.Append(' ').Append(f.Name);
+			if (f.GetValue(null) is AudioSource a && a != null && a.isPlaying)
+			{
+				(a.loop ? music : sounds).Append(' ').Append(f.Name);
+				if (!a.loop) a.Stop();
+			}
+		s.Append(music).Append(sounds);
 		return s.Append('\n').ToString();
 	}
 }

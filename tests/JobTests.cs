@@ -143,8 +143,8 @@ public class JobTests
 		Assert.True(AudioController.orbCollisionSE.isPlaying);
 		Host.Step();
 		Assert.DoesNotContain(Host.objects, o => o.tag == "enemy_green");
-		Assert.Equal("light5", Game.Find("Ball").GetComponent<SpriteRenderer>().sprite.name);
-		Assert.Equal("lightScale5", Game.Find("Scale").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("light_green", Game.Find("Ball").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("lightScale_green", Game.Find("Scale").GetComponent<SpriteRenderer>().sprite.name);
 		Host.Run(2f);
 		Assert.Equal(1.5f, Game.Find("Scale").transform.localScale.x, 2);
 		Host.Run(10f);
