@@ -224,7 +224,7 @@ public static class Scenes
 		{
 			s.Append("  orb: " + (Vector2)orb.transform.position + " sprite " + orb.GetComponent<SpriteRenderer>().sprite.name);
 			s.Append($" aura {orb.GetComponent<CollisionController>().scaleObject.transform.localScale.x:0.00}");
-			var section = Host.objects.FirstOrDefault(o => o.tag == "stage" && System.Math.Abs(o.transform.position.x - orb.transform.position.x) <= 34f);
+			var section = Host.objects.FirstOrDefault(o => o.tag == "stage" && System.Math.Abs(o.transform.position.x - orb.transform.position.x) <= o.GetComponent<SpriteRenderer>().bounds.size.x / 2);
 			var walls = section?.transform.Cast<Transform>().Where(t => t.tag == "wall").Select(t => t.GetComponent<Collider2D>().bounds).ToList();
 			if (walls != null) s.Append($"\ncave: {section.name} open from {walls.Min(b => b.max.y):0.00} to {walls.Max(b => b.min.y):0.00}");
 		}
