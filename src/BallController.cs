@@ -169,9 +169,9 @@ public class BallController : MonoBehaviour
             isPaused = false;
 			pauseButtonObj.SetActive(true);
            
-            // Mirrors the TogglePauseAll in pauseGame; the two calls must stay paired or tweens
-            // end up paused during play.
-            DG.Tweening.DOTween.TogglePauseAll();
+            // Plays what the TogglePauseAll in pauseGame paused, and keeps playing the tweens
+            // started during the pause, such as the glow of a tap.
+            DG.Tweening.DOTween.PlayAll();
           
         }
         else

@@ -116,6 +116,7 @@ public class CollisionController : MonoBehaviour
     public void scaleUp()
     {
         BallController.changeColorFlg(true);
+        scaleObject.transform.DOKill();
         scaleUpTween = scaleObject.transform.DOScale(new Vector3(1.5f,1.5f,1.5f),2.0f);
         // The chain is grow to 1.5 over 2 s, then shrink to 0.1 over 10 s, then clear inScale.
         scaleUpTween.OnComplete(scaleDown);

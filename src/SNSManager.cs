@@ -16,7 +16,7 @@ public class SNSManager : MonoBehaviour {
 	public void postTwitterMessage(){
 		AudioController.playButtonSE();
 		if (NativeWrapper.checkAppInstalled("twitter")) {
-			Application.OpenURL("twitter://post?message=" + GameUtils.getSocialMessage());
+			Application.OpenURL("twitter://post?message=" + WWW.EscapeURL(GameUtils.getSocialMessage()));
 		} else {
 			//show alert
 			if(Application.systemLanguage == SystemLanguage.Japanese){
@@ -31,7 +31,7 @@ public class SNSManager : MonoBehaviour {
 	public void postFacebookMessage(){
 		AudioController.playButtonSE();
 		if (NativeWrapper.checkAppInstalled("facebook")) {
-			Application.OpenURL("fb://publish/?text=" + GameUtils.getSocialMessage());
+			Application.OpenURL("fb://publish/?text=" + WWW.EscapeURL(GameUtils.getSocialMessage()));
 		} else {
 			//show alert
 			if(Application.systemLanguage == SystemLanguage.Japanese){
@@ -46,7 +46,6 @@ public class SNSManager : MonoBehaviour {
 	public void sendLineMessage(){
 		AudioController.playButtonSE();
 		if (NativeWrapper.checkAppInstalled("line")) {
-			// Only the LINE message is URL-escaped, because the text becomes part of the URL path.
 			Application.OpenURL("line://msg/text/" + WWW.EscapeURL(GameUtils.getSocialMessage()));
 		} else {
 			//show alert

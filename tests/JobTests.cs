@@ -147,10 +147,14 @@ public class JobTests
 		Assert.Equal("lightScale_green", Game.Find("Scale").GetComponent<SpriteRenderer>().sprite.name);
 		Host.Run(2f);
 		Assert.Equal(1.5f, Game.Find("Scale").transform.localScale.x, 2);
+		Host.Run(3f);
+		Game.Collect();
+		Host.Run(2.5f);
+		Assert.True(Game.Find("Scale").transform.localScale.x > 1.4f);
 		Host.Run(10f);
 		Assert.Equal(0.1f, Game.Find("Scale").transform.localScale.x, 2);
 		Game.StartRun();
-		Assert.Equal("1", Game.Text("cur_score"));
+		Assert.Equal("2", Game.Text("cur_score"));
 	}
 
 	[Fact]
@@ -259,9 +263,12 @@ public class JobTests
 		Game.Click("SNSManager.postFacebookMessage");
 		Game.Click("SNSManager.sendLineMessage");
 		string output = Game.Output.ToString();
-		Assert.Contains("[OpenURL] twitter://post?message=Just scored 3 points", output);
+		Assert.Contains("[OpenURL] twitter://post?message=Just%20scored%203%20points", output);
 		Assert.Contains("[Alert] please install the application", output);
 		Assert.Contains("[OpenURL] line://msg/text/Just%20scored%203%20points", output);
+		NativeWrapper.installedApps = new[] { "facebook" };
+		Game.Click("SNSManager.postFacebookMessage");
+		Assert.Contains("[OpenURL] fb://publish/?text=Just%20scored%203%20points", Game.Output.ToString());
 	}
 
 	[Fact]

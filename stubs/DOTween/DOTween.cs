@@ -81,6 +81,14 @@ namespace DG.Tweening
 			return tweens.Count;
 		}
 
+		public static int PlayAll()
+		{
+			foreach (var t in tweens) t.paused = false;
+			return tweens.Count;
+		}
+
+		internal static int Kill(UnityEngine.Object target) => tweens.RemoveAll(t => t.target == target);
+
 		internal static void Update(float dt)
 		{
 			foreach (var t in tweens.ToArray())
@@ -99,6 +107,8 @@ namespace DG.Tweening
 
 	public static class ShortcutExtensions
 	{
+		public static int DOKill(this Component target) => DOTween.Kill(target);
+
 		public static Tween DOFade(this Material target, float endValue, float duration) =>
 			DOTween.To(target.owner, () => new Vector3(target.color.a, 0f), v => target.color = new Color(target.color.r, target.color.g, target.color.b, v.x), new Vector3(endValue, 0f), duration);
 
