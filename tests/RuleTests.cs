@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, each with the cases that tell its branches apart.</summary>
+/// <summary>The rules that the features rest on, each with the cases that tell its branches apart.</summary>
 public class RuleTests
 {
 	/// <summary>Sends the first section past the edge and answers the name of the one that replaces it.</summary>

@@ -6,8 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job, as DESIGN.md lists them, through the scenes the player builds.</summary>
-public class JobTests
+/// <summary>One test a feature of the game, through the scenes the player builds.</summary>
+public class FeatureTests
 {
 	static bool Shown(string name) => Game.Find(name).activeInHierarchy;
 	static float Alpha(string name) => Game.Find(name).GetComponent<SpriteRenderer>().material.color.a;
