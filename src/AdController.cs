@@ -59,7 +59,7 @@ public class AdController : MonoBehaviour {
             IMobileSdkAdsUnityPlugin.start("YOUR_IMOBILE_INTERSTITIAL_SPOT_ID");
         } else {
             /* インタースティシャル広告 */
-            string admobInterId = ("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
+            string admobInterId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
             // interstitial is set only here, so it stays null on Japanese devices.
             interstitial = new InterstitialAd(admobInterId);
 
@@ -75,7 +75,7 @@ public class AdController : MonoBehaviour {
         // Device language check
         if ( Application.systemLanguage == SystemLanguage.Japanese ) {
             // iMobile SDKプラグインに渡すspot IDを作成。
-            string inst = (string)"YOUR_IMOBILE_INTERSTITIAL_SPOT_ID";
+            string inst = "YOUR_IMOBILE_INTERSTITIAL_SPOT_ID";
             // Shows the spot registered and started in requestInterstitial, so that must run
             // first.
             IMobileSdkAdsUnityPlugin.show(inst);

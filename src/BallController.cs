@@ -298,10 +298,9 @@ public class BallController : MonoBehaviour
     void updateScore()
     {
         int currentAmount = CollisionController.getCurrentScore();
-        int bestAmount = bestScore;
-        scoreText.text = CollisionController.getCurrentScore().ToString();
+        scoreText.text = currentAmount.ToString();
 
-        result_best_text.text = "Best " + bestAmount.ToString();
+        result_best_text.text = "Best " + bestScore;
         result_current_text.text = currentAmount.ToString();
     }
 

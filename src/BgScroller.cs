@@ -45,7 +45,7 @@ public class BgScroller : MonoBehaviour
         {
             // MovePosition to the current position holds the body in place instead of leaving it
             // at rest under physics.
-            bgRigidbody.MovePosition((Vector2)transform.position);
+            bgRigidbody.MovePosition(transform.position);
         }
       
     }

@@ -79,7 +79,7 @@ public class CollisionController : MonoBehaviour
         
         GameObject target = other.gameObject;
         contact = true;
-        collisionTag = target.gameObject.tag;
+        collisionTag = target.tag;
 
         if (collisionTag == "enemy" || collisionTag =="enemy_orange"|| 
             collisionTag == "enemy_green" || collisionTag == "enemy_red"||

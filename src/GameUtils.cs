@@ -86,9 +86,7 @@ public class GameUtils : MonoBehaviour {
 	 *******************************/
 	public int genRandoms(int x, int y)
 	{
-		int rand = Random.Range(x,y);
-		
-		return rand;
+		return Random.Range(x,y);
 	}
 	
     /********************************
@@ -155,24 +153,23 @@ public class GameUtils : MonoBehaviour {
 
     public static string getSocialMessage()
     {
-        string msg = string.Empty;
         if (Application.systemLanguage == SystemLanguage.Japanese)
         {
             // Both languages choose BEST_SCORE or LAST_SCORE from HUDContoller.isNewBest, read at
             // call time.
             if (HUDContoller.isNewBest)
             {
-                return msg = getJapanseSocialMsg(MessageType.BEST_SCORE);
+                return getJapanseSocialMsg(MessageType.BEST_SCORE);
             }
-            return msg = getJapanseSocialMsg(MessageType.LAST_SCORE);
+            return getJapanseSocialMsg(MessageType.LAST_SCORE);
         }
         else
         {
             if (HUDContoller.isNewBest)
             {
-                return msg = getEnglishSocialMsg(MessageType.BEST_SCORE);
+                return getEnglishSocialMsg(MessageType.BEST_SCORE);
             }
-            return msg = getEnglishSocialMsg(MessageType.LAST_SCORE);
+            return getEnglishSocialMsg(MessageType.LAST_SCORE);
         }
   
     }

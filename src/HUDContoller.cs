@@ -147,8 +147,6 @@ public class HUDContoller : MonoBehaviour {
 	}
 
 	void initUI() {
-		int score = PlayerPrefs.GetInt("last_score", 0);
-		int best_score = PlayerPrefs.GetInt("best_score", 0);
 		res_last_score.text = string.Empty;
 		res_best_score.text = string.Empty;
 		res_new_best_score.text = string.Empty;
@@ -193,9 +191,9 @@ public class HUDContoller : MonoBehaviour {
 
 		if(isNewBest){
 			res_new_b_score.SetActive(b);
-			res_new_best_score.text = string.Empty  + score;
+			res_new_best_score.text = score.ToString();
 		} else {
-			res_last_score.text = string.Empty  + score;
+			res_last_score.text = score.ToString();
 			res_best_score.text = "Best " + best_score;
 			res_b_score.SetActive(b);
 			res_cur_score.SetActive(b);

@@ -73,8 +73,8 @@ public class LightPositionManager : MonoBehaviour {
 	void OnCollisionEnter2D(Collision2D coll) {
 	}
 	
-	void addObject(GameObject map, Vector3 pos){
-		var clone = Instantiate(map, pos, Quaternion.identity) as GameObject;
+	void addObject(GameObject light, Vector3 pos){
+		Instantiate(light, pos, Quaternion.identity);
 		flg = true;
 	}
 }

@@ -68,7 +68,6 @@ public class MapController : MonoBehaviour {
 		if(addedMaps != null){
 			// addedMaps is non-empty here because initMaps always adds two sections.
 			mapToDelete = addedMaps[0];
-			string mTag = mapToDelete.tag;
 			curMapPositionX = mapToDelete.transform.position.x;
 			int score = CollisionController.getCurrentScore();
 			if(addedMaps != null){
@@ -117,11 +116,10 @@ public class MapController : MonoBehaviour {
 	/// duplicates are added.
 	/// </summary>
 	void mixStages(){
-		foreach(GameObject list in mapList){
-			GameObject temp = list;
-			string stage = temp.name;
+		foreach(GameObject map in mapList){
+			string stage = map.name;
 			if(stage.Contains("stage_normal_3") || stage.Contains("stage_normal_4") || stage.Contains("stage_normal_6")){
-				hardMaps.Add(temp);
+				hardMaps.Add(map);
 			}
 		}
 	}
@@ -134,17 +132,16 @@ public class MapController : MonoBehaviour {
 		addedMaps = new List<GameObject>();
 		// Matching is by substring, so a name with several of these words joins several pools and
 		// one with none joins none.
-		foreach(GameObject list in mapList){
-			GameObject temp = list;
-			string stage = temp.name;
+		foreach(GameObject map in mapList){
+			string stage = map.name;
 			if(stage.Contains("easy")){
-				easyMaps.Add(temp);
+				easyMaps.Add(map);
 			}
 			if(stage.Contains("normal")){
-				normalMaps.Add(temp);
+				normalMaps.Add(map);
 			}
 			if(stage.Contains("hard")){
-				hardMaps.Add(temp);
+				hardMaps.Add(map);
 			}
 		}
 	}

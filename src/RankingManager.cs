@@ -13,7 +13,7 @@ public class RankingManager : MonoBehaviour {
 	void Start () {
 		// Integer Random.Range excludes the upper bound, so names run from player_1000 to
 		// player_99999.
-		string baseName = "player_" + Random.Range (1000, 100000); ;
+		string baseName = "player_" + Random.Range (1000, 100000);
 		Kayac.Lobi.SDK.LobiCoreAPIBridge.SignupWithBaseName(rankingObject, "SignupWithBaseNameCallback", baseName);
 	}
 

@@ -35,7 +35,7 @@ public class SettingSceneController : MonoBehaviour {
 
 	
 	IEnumerator callAsync() {
-		AsyncOperation _async = Application.LoadLevelAdditiveAsync ("GameScene");
+		Application.LoadLevelAdditiveAsync ("GameScene");
 		yield return new WaitForSeconds (1f);
 	}
 
