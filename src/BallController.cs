@@ -26,7 +26,7 @@ public class BallController : MonoBehaviour
 	public static Animator _animator;
 	public static bool isChangeColor;
 	public static bool isPaused = false;
-    private Rigidbody2D rid;
+    private Rigidbody2D ballRigidbody;
 	private bool isTouchHold = false;
 
 	private bool audioFlg=true;
@@ -149,7 +149,7 @@ public class BallController : MonoBehaviour
     {
         audioFlg = true;
         touchCount = 0;
-        rid = ballObject.GetComponent<Rigidbody2D>();
+        ballRigidbody = ballObject.GetComponent<Rigidbody2D>();
     }
 
     /************************************************
@@ -241,7 +241,7 @@ public class BallController : MonoBehaviour
      * ***************************************************/
     void moveBallUp()
     {
-        rid.AddForce(Vector3.up * jumpSpeed * Time.deltaTime);
+        ballRigidbody.AddForce(Vector3.up * jumpSpeed * Time.deltaTime);
     }
     
 
@@ -253,7 +253,7 @@ public class BallController : MonoBehaviour
     {
         if (ballObject != null)
         {
-            rid.AddForce(Vector3.up * holdJumpSpeed * Time.deltaTime, ForceMode2D.Force);
+            ballRigidbody.AddForce(Vector3.up * holdJumpSpeed * Time.deltaTime, ForceMode2D.Force);
         }
     }
 
@@ -352,12 +352,12 @@ public class BallController : MonoBehaviour
 
     public void disableGravity()
     {
-        rid.isKinematic = true;
+        ballRigidbody.isKinematic = true;
     }
 
     public void enableGravity()
     {
-        rid.isKinematic = false;
+        ballRigidbody.isKinematic = false;
     }
 
     void changeSpriteTexture(GameObject light,Sprite sprite)

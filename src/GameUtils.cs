@@ -120,7 +120,7 @@ public class GameUtils : MonoBehaviour {
 	
 	// message regarding the last score/best score message for social network
 	// @param: msgType = last_score/best_score
-	public static string getJapanseSocialMsg(MessageType msg)
+	public static string getJapaneseSocialMsg(MessageType msg)
 	{
 		switch (msg)
 		{
@@ -159,9 +159,9 @@ public class GameUtils : MonoBehaviour {
             // call time.
             if (HUDContoller.isNewBest)
             {
-                return getJapanseSocialMsg(MessageType.BEST_SCORE);
+                return getJapaneseSocialMsg(MessageType.BEST_SCORE);
             }
-            return getJapanseSocialMsg(MessageType.LAST_SCORE);
+            return getJapaneseSocialMsg(MessageType.LAST_SCORE);
         }
         else
         {

@@ -16,7 +16,7 @@ public class MapController : MonoBehaviour {
 
 	private float curMapPositionX;
 	private Vector3 newMapPosition;
-	private Vector3 newPositoin;
+	private Vector3 newPosition;
 
 	private bool rm_flg = true;
 
@@ -53,15 +53,15 @@ public class MapController : MonoBehaviour {
 		
 		if(addedMaps != null){
 			if(addedMaps.Count > 0){
-				float getCurSpriteXSize = caveSprite.bounds.size.x;
-				Vector3 _temp = addedMaps[addedMaps.Count - 1].transform.position;
+				float spriteWidth = caveSprite.bounds.size.x;
+				Vector3 lastPosition = addedMaps[addedMaps.Count - 1].transform.position;
 				// One sprite width right of the last section minus a small overlap, e.g. last at
 				// 25.3 with width 68 gives 93.297.
-				newPositoin = new Vector3(_temp.x + (getCurSpriteXSize - 0.003f), 0, 0);
+				newPosition = new Vector3(lastPosition.x + (spriteWidth - 0.003f), 0, 0);
 			}
 		}
 		
-		addMap(nextMap, newPositoin);
+		addMap(nextMap, newPosition);
 	}
 	
 	void FixedUpdate () {
@@ -72,11 +72,11 @@ public class MapController : MonoBehaviour {
 			int score = CollisionController.getCurrentScore();
 			if(addedMaps != null){
 				if(addedMaps.Count > 0){
-					float getCurSpriteXSize = caveSprite.bounds.size.x;
-					Vector3 _temp = addedMaps[addedMaps.Count - 1].transform.position;
+					float spriteWidth = caveSprite.bounds.size.x;
+					Vector3 lastPosition = addedMaps[addedMaps.Count - 1].transform.position;
 					// Recomputed every step from the current last section, so the spot follows the
 					// scrolling.
-					newPositoin = new Vector3(_temp.x + (getCurSpriteXSize - 0.061f), 0, 0);
+					newPosition = new Vector3(lastPosition.x + (spriteWidth - 0.061f), 0, 0);
 				}
 			}
 			// rm_flg allows one removal until addMap appends the replacement.
@@ -88,24 +88,24 @@ public class MapController : MonoBehaviour {
 				// plus the mixed-in normal stages, above 50 any section.
 				if(score <= 15){
 					mapRand = UnityEngine.Random.Range(0, easyMaps.Count);
-					addMap(easyMaps[mapRand], newPositoin);
+					addMap(easyMaps[mapRand], newPosition);
 					Debug.Log("score is less");
 				} else if(score > 15 && score <= 30){
 					mapRand = UnityEngine.Random.Range(0, normalMaps.Count);
-					addMap(normalMaps[mapRand], newPositoin);
+					addMap(normalMaps[mapRand], newPosition);
 				} else if(score > 30 && score <= 40){
 					mapRand = UnityEngine.Random.Range(0, hardMaps.Count);
-					addMap(hardMaps[mapRand], newPositoin);
+					addMap(hardMaps[mapRand], newPosition);
 				} else if(score > 40 && score <= 50){
 					if(!isHardMapsMixed){
 						mixStages();
 						isHardMapsMixed = true;
 					}
 					mapRand = UnityEngine.Random.Range(0, hardMaps.Count);
-					addMap(hardMaps[mapRand], newPositoin);
+					addMap(hardMaps[mapRand], newPosition);
 				} else if(score > 50){
 					mapRand = UnityEngine.Random.Range(0, mapList.Count);
-					addMap(mapList[mapRand], newPositoin);
+					addMap(mapList[mapRand], newPosition);
 				}
 			}
 		}

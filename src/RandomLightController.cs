@@ -173,8 +173,8 @@ public class RandomLightController : MonoBehaviour {
 		}
 	}
 
-	void addObject(GameObject map, Vector3 pos){
-		var clone = Instantiate(map, pos, Quaternion.identity) as GameObject;
+	void addObject(GameObject light, Vector3 pos){
+		var clone = Instantiate(light, pos, Quaternion.identity) as GameObject;
 		lightsToRemove.Add(clone);
 		flg = true;
 	}
